@@ -25,6 +25,11 @@ public partial class IncomingFileLocalRepository : IIncomingFileRepository
         return fs;
     }
 
+    public async Task DeleteFileAsync(IncomingFile file)
+    {
+        File.Delete(_mappings.InboundFolder + file.Key.Replace("/", "\\"));
+    }
+
     public async Task<IEnumerable<IncomingFile>> ListIncomingFilesAsync()
     {
         // Only the top level of the folder is listed, with no extension filter.
