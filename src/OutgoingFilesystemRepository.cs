@@ -94,7 +94,7 @@ public class OutgoingFilesystemRepository : IOutgoingFileRepository
         {
             try
             {
-                var fileContents = await _client.GetObjectAsync(new GetObjectRequest
+                using var fileContents = await _client.GetObjectAsync(new GetObjectRequest
                 {
                     BucketName = _awsSettings.Bucket,
                     Key = file.Key
