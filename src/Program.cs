@@ -22,7 +22,7 @@ IAmazonS3 client = new AmazonS3Client(
     RegionEndpoint.GetBySystemName(awsSettings.Region));
 IAddressBookRepository addressBook = args.Length > 0 ? new AddressBookCsvRepository(args[0]) : new AddressBookMemoryRepository();
 IIncomingFileRepository incoming = string.IsNullOrEmpty(mappings.InboundFolder)
-    ? new IncomingFileS3Repsoitory(client, awsSettings)
+    ? new IncomingFileS3Repository(client, awsSettings)
     : new IncomingFileLocalRepository(mappings);
 IOutgoingFileRepository outgoing = new OutgoingFilesystemRepository(
     mappings, awsSettings, client, jsonOptions, loggerFactory.CreateLogger<OutgoingFilesystemRepository>());

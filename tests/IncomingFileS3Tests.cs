@@ -28,7 +28,7 @@ public class IncomingFileS3Tests
         };
         foreach (var key in keys)
             await client.PutObjectAsync(new PutObjectRequest { BucketName = settings.Bucket, Key = key, ContentBody = "fax " + key });
-        var repository = new IncomingFileS3Repsoitory(client, settings);
+        var repository = new IncomingFileS3Repository(client, settings);
 
         var file = Assert.Single(await repository.ListIncomingFilesAsync());
         Assert.Equal((keys[0], "15551234", "18005550000"), (file.Key, file.To, file.From));

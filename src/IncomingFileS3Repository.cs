@@ -12,12 +12,12 @@ namespace TeldeDex.Data;
 /// <summary>
 /// Incoming faxes live under inbound/{UserId}/ in the bucket.
 /// </summary>
-public class IncomingFileS3Repsoitory : IIncomingFileRepository
+public class IncomingFileS3Repository : IIncomingFileRepository
 {
     readonly IAmazonS3 _client;
     readonly IAwsSettingsRepository _settings;
 
-    public IncomingFileS3Repsoitory(IAmazonS3 client, IAwsSettingsRepository settings)
+    public IncomingFileS3Repository(IAmazonS3 client, IAwsSettingsRepository settings)
     {
         _client = client;
         _settings = settings;
