@@ -15,12 +15,12 @@ public class AwsSettingsJsonRepository : IAwsSettingsRepository
     /// </summary>
     public AwsSettingsJsonRepository(JsonSerializerOptions jsonOptions)
     {
-        var currentFolder = System.IO.Path.GetDirectoryName(AppContext.BaseDirectory);
+        var currentFolder = Path.GetDirectoryName(AppContext.BaseDirectory);
 
-        var file = new FileInfo(System.IO.Path.Combine(currentFolder, "aws-settings.json"));
+        var file = new FileInfo(Path.Combine(currentFolder, "aws-settings.json"));
 
         using var fs = file.Open(FileMode.Open, FileAccess.Read);
-        _settings = JsonSerializer.Deserialize(fs, typeof(AwsSettings), jsonOptions) as AwsSettings;
+        _settings = JsonSerializer.Deserialize<AwsSettings>(fs, jsonOptions);
     }
 
     public string UserId => _settings.UserId;

@@ -22,21 +22,21 @@ public class MappingJsonRepository : IMappingRepository
 
     public MappingJsonRepository(JsonSerializerOptions jsonOptions)
     {
-        var currentFolder = System.IO.Path.GetDirectoryName(AppContext.BaseDirectory);
+        var currentFolder = Path.GetDirectoryName(AppContext.BaseDirectory);
 
-        var file = new FileInfo(System.IO.Path.Combine(currentFolder, "mappings.json"));
+        var file = new FileInfo(Path.Combine(currentFolder, "mappings.json"));
 
         using var fs = file.Open(FileMode.Open, FileAccess.Read);
-        _mappingsFile = JsonSerializer.Deserialize(fs, typeof(MappingsFile), jsonOptions) as MappingsFile;
+        _mappingsFile = JsonSerializer.Deserialize<MappingsFile>(fs, jsonOptions);
 
         // Sent, Success and Failure must exist before outgoing files are moved into them.
         if (!Directory.Exists(OutboundFolder)) Directory.CreateDirectory(OutboundFolder);
-        if (!Directory.Exists(System.IO.Path.Combine(OutboundFolder, "Sent")))
-            Directory.CreateDirectory(System.IO.Path.Combine(OutboundFolder, "Sent"));
-        if (!Directory.Exists(System.IO.Path.Combine(OutboundFolder, "Success")))
-            Directory.CreateDirectory(System.IO.Path.Combine(OutboundFolder, "Success"));
-        if (!Directory.Exists(System.IO.Path.Combine(OutboundFolder, "Failure")))
-            Directory.CreateDirectory(System.IO.Path.Combine(OutboundFolder, "Failure"));
+        if (!Directory.Exists(Path.Combine(OutboundFolder, "Sent")))
+            Directory.CreateDirectory(Path.Combine(OutboundFolder, "Sent"));
+        if (!Directory.Exists(Path.Combine(OutboundFolder, "Success")))
+            Directory.CreateDirectory(Path.Combine(OutboundFolder, "Success"));
+        if (!Directory.Exists(Path.Combine(OutboundFolder, "Failure")))
+            Directory.CreateDirectory(Path.Combine(OutboundFolder, "Failure"));
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using TeldeDex.Data.Interfaces;
 using TeldeDex.Data.Models;
+using TeldeDex.IO.Models;
 
 namespace TeldeDex.Data;
 
@@ -101,7 +102,7 @@ public class OutgoingFilesystemRepository : IOutgoingFileRepository
                 });
                 // Each result is a JSON fax record; a bad object is logged and skipped so the
                 // others still load.
-                var fax = await JsonSerializer.DeserializeAsync(fileContents.ResponseStream, typeof(IO.Models.Fax), _jsonOptions) as IO.Models.Fax;
+                var fax = await JsonSerializer.DeserializeAsync<Fax>(fileContents.ResponseStream, _jsonOptions);
 
                 var fileName = Path.GetFileName(file.Key);
                 var fileNameSplit = fileName.Split("_");

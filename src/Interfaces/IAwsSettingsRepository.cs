@@ -1,5 +1,3 @@
-using Amazon.Runtime;
-
 namespace TeldeDex.Data.Interfaces;
 
 /// <summary>
