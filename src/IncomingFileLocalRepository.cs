@@ -21,8 +21,7 @@ public partial class IncomingFileLocalRepository : IIncomingFileRepository
     /// </summary>
     public async Task<Stream> GetFileStreamAsync(IncomingFile file)
     {
-        var fs = File.Open(_mappings.InboundFolder + file.Key.Replace("/", "\\"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-        return fs;
+        return File.Open(_mappings.InboundFolder + file.Key.Replace("/", "\\"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
     }
 
     public async Task DeleteFileAsync(IncomingFile file)

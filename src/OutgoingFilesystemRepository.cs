@@ -106,16 +106,14 @@ public class OutgoingFilesystemRepository : IOutgoingFileRepository
 
                 var fileName = Path.GetFileName(file.Key);
                 var fileNameSplit = fileName.Split("_");
-                var outgoingFile = new OutgoingFile()
+                files.Add(new OutgoingFile()
                 {
                     From = fileNameSplit[1],
                     To = fileNameSplit[2],
                     Path = Path.Combine(_mappings.OutboundFolder, "Sent", Path.GetFileNameWithoutExtension(file.Key)),
                     Result = fax,
                     ResultKey = file.Key
-                };
-
-                files.Add(outgoingFile);
+                });
             }
             catch (Exception ex)
             {
