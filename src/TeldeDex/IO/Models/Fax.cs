@@ -56,7 +56,7 @@ namespace TeldeDex.IO.Models
         /// </summary>
         [JsonPropertyName("error")]
         public FaxError? Error { get; set; }
-}
+    }
 
     public class FaxError
     {
